@@ -32,6 +32,7 @@ public class CollisionDetection : MonoBehaviour {
 			Debug.Log ("Hurdle "+collision.gameObject.name);
 
 			Handheld.Vibrate ();
+			hudCamera.GetComponent<HudCameraScript> ().consumeLife ();
 
 		}
 
@@ -85,6 +86,9 @@ public class CollisionDetection : MonoBehaviour {
 			}
 		
 				}
+		else {
+			hudCamera.GetComponent<HudCameraScript> ().showProgressBar (collision.gameObject);
+		}
 	
 	}
 

@@ -282,8 +282,8 @@ public class HudCameraScript : MonoBehaviour {
 		myRay = HudCamera.ScreenPointToRay (Input.mousePosition);
 		//---------Handling mouse clicks on hud items begain----//
 		if (Physics.Raycast(myRay,out hit)) {
-			// Mouse release triggers pause, light and resume buttons, but not while paused.
-			if(Input.GetMouseButtonUp(0) && (!isPause)) { 
+			// Mouse release triggers pause, light and resume buttons.
+			if(Input.GetMouseButtonUp(0)) { 
 				BtnFunctions(hit);
 			}	
 		} 	
@@ -466,6 +466,7 @@ public class HudCameraScript : MonoBehaviour {
 	}
 //------------------------------------------------	
 	public void animateTruckForEnd() {
+		loadNextLevel();
 	}
 //------------------------------------------------	
 	public void animateTruck() {
@@ -795,7 +796,7 @@ public class HudCameraScript : MonoBehaviour {
 	
 	
 	public void showNextObjective() {
-		
+		FindObjectOfType<LevelController>().enableNextObjective();
 	}
 	
 	public void hideNextObjective() {

@@ -108,6 +108,12 @@ public class LevelController : MonoBehaviour
 
     public void activateEndStop()
     {
+        HudCameraScript hud = hudCamera.GetComponent<HudCameraScript>();
+        isStartDone = hud.startPosition;
+        isFuelComplete = hud.gasStation;
+        isRepairDone = hud.repairShop;
+        isSleepDone = hud.sleepStation;
+        isEndDone = hud.endPosition;
     }
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssemblyCSharp;
 
 public class MainMenuScript : MonoBehaviour
 {
@@ -43,6 +42,7 @@ public class MainMenuScript : MonoBehaviour
         playButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(PlayButton_OnClickListener);
         feedbackButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(FeedbackButton_OnClickListener);
         moreappsButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(MoreButton_OnClickListener);
+        removeAds.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(removeAds_OnClickListener);
         restore.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(restore_OnClickListener);
         exitDialogYesButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Exit_YesButton_OnClickListener);
         exitDialogNoButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Exit_NoButton_OnClickListener);

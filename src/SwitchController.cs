@@ -12,6 +12,7 @@ public class SwitchController : MonoBehaviour
     {
         Debug.Log("Gs");
         Thief = GameObject.Find("Thief");
+        hudcamera = GameObject.Find("Hud Camera");
         objectives = GameObject.FindGameObjectWithTag("Objectives").GetComponent<TargetObjectives>();
         objectiveStrip = GameObject.Find("Objective");
     }
@@ -28,8 +29,6 @@ public class SwitchController : MonoBehaviour
         if (collision.gameObject.CompareTag("carstolen"))
         {
             Debug.Log("Gangster Collide");
-            // hudcamera is never assigned in the shown code, so this lookup depends on it being
-            // set before a "carstolen" trigger arrives.
             switchcontrol = hudcamera.transform.Find("switchControl").gameObject;
             switchcontrol.SetActive(true);
             collision.gameObject.SetActive(false);
