@@ -263,6 +263,10 @@ namespace UnityEngine
 			{
 				Report(target.GetType().Name + "." + name, e.InnerException);
 			}
+			catch (ArgumentException e)
+			{
+				Report(target.GetType().Name + "." + name, e);
+			}
 		}
 
 		private static MethodInfo FindMethod(Type type, string name)
