@@ -191,12 +191,13 @@ public static class Program
 		}
 		foreach (Behaviour behaviour in go.GetComponentsInChildren<Behaviour>())
 		{
-			if (behaviour.gameObject == go)
+			if (behaviour.gameObject != go)
 			{
-				text.Append(", " + behaviour.GetType().Name + (behaviour.enabled ? " on" : " off"));
+				continue;
 			}
+			text.Append(", " + behaviour.GetType().Name + (behaviour.enabled ? " on" : " off"));
 			Animation animation = behaviour as Animation;
-			if (animation != null && animation.gameObject == go)
+			if (animation != null)
 			{
 				foreach (string clip in Scenes.ClipNames)
 				{
