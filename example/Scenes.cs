@@ -220,7 +220,6 @@ public static class Scenes
 		hud.TruckLights2 = Make("TruckLights2");
 		hud.TruckLights3 = Make("TruckLights3");
 		hud.TruckLights4 = Make("TruckLights4");
-		hud.SelectedTruckLights = Make("SelectedTruckLights");
 		hud.OutSideCamera = Make("OutSideCamera");
 		hud.OutSideCamera.AddComponent<SimpleSmoothFollow>();
 		hud.mapCamera = Make("mapCamera");

@@ -86,7 +86,7 @@ public class CollisionDetection : MonoBehaviour {
 			}
 		
 				}
-		else {
+		else if (collision.gameObject == FindObjectOfType<LevelController> ().getCurrentWaypoint ()) {
 			hudCamera.GetComponent<HudCameraScript> ().showProgressBar (collision.gameObject);
 		}
 	

@@ -153,7 +153,7 @@ public class HudCameraScript : MonoBehaviour {
         Debug.Log("Time Bar value " + timeBarValue);
 		consumeLifeFlag=true;
 		gameOver = false;
-        // After 3 seconds Truck2 becomes physics-driven, whichever truck was picked.
+        // After 3 seconds the chosen truck becomes physics-driven.
         Invoke("TOss",3f);
         // Range(0, 3) with ints excludes 3, so the stored value is 1 to 3. With this range the
         // Truck4 branch below is not taken.
@@ -164,21 +164,25 @@ public class HudCameraScript : MonoBehaviour {
         {
             Truck1.SetActive(true);
             Truck = Truck1;
+            SelectedTruckLights = TruckLights1;
         }
         else if(selectedTruck == 2)
         {
             Truck2.SetActive(true);
             Truck = Truck2;
+            SelectedTruckLights = TruckLights2;
         }
         else if(selectedTruck == 3)
         {
             Truck3.SetActive(true);
             Truck = Truck3;
+            SelectedTruckLights = TruckLights3;
         }
         else if(selectedTruck == 4)
         {
             Truck4.SetActive(true);
             Truck = Truck4;
+            SelectedTruckLights = TruckLights4;
         }
 		vControl = Truck.transform.GetComponent<VehicleControl>() ;
 		
@@ -217,7 +221,7 @@ public class HudCameraScript : MonoBehaviour {
    
     public void TOss()
     {
-        Truck2.GetComponent<Rigidbody>().isKinematic = false;
+        Truck.GetComponent<Rigidbody>().isKinematic = false;
     }
 //----------------------------------------------	
 	void Update () {	
@@ -360,6 +364,16 @@ public class HudCameraScript : MonoBehaviour {
 		if(mhit.collider.gameObject==pauseResumeButton.gameObject) {
 			Debug.Log("Resumed");
 			resumeFunction();
+		}
+		
+		if(mhit.collider.gameObject==pauseMainMenuButton.gameObject) {
+			Time.timeScale=1;
+			Application.LoadLevel("Main Menu");
+		}
+		
+		if(mhit.collider.gameObject==pauseRestartButton.gameObject) {
+			Time.timeScale=1;
+			Application.LoadLevel("Level_1");
 		}
 		
 		//---------------------Pause Buttons Handling--------------------//
@@ -796,7 +810,10 @@ public class HudCameraScript : MonoBehaviour {
 	
 	
 	public void showNextObjective() {
-		FindObjectOfType<LevelController>().enableNextObjective();
+		LevelController levelController = FindObjectOfType<LevelController>();
+		levelController.enableNextObjective();
+		objectiveDialog.transform.GetChild(0).GetComponent<TextMesh>().text = levelController.getNextText();
+		iTween.MoveTo(objectiveDialog,iTween.Hash("y", objectiveDialog.transform.position.y + 5, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f, "oncomplete", "hideNextObjective", "oncompletetarget", gameObject));
 	}
 	
 	public void hideNextObjective() {

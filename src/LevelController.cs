@@ -58,6 +58,7 @@ public class LevelController : MonoBehaviour
 
         // Must run after levels is filled, since it indexes into that array.
         initLevels ();
+        initTexts ();
 
         Transform start = levels [currentLevel-1].transform.Find ("StartPosition");
 
@@ -174,9 +175,9 @@ public class LevelController : MonoBehaviour
 
 	public void initTexts(){
 
-		// Keyed on currentLevel directly, while the waypoint code uses currentLevel-1. Values
-		// outside 0..14 leave texts unchanged. For example, level 3 gives repair, then deliver.
-		switch(currentLevel){
+		// Keyed on currentLevel-1, as the waypoint code is, so level 1 takes case 0. Values
+		// outside 0..14 leave texts unchanged. For example, level 4 gives repair, then deliver.
+		switch(currentLevel-1){
 		case 0:
 			texts = new string[1];
 			texts[0]="Drive to Fuel Depot to Get Fuel";

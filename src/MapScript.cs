@@ -13,6 +13,10 @@ using UnityEngine;
 
                  private bool isEndingEnabled;
                  private GameObject hudCameraObj;
+                 private Transform sleepPoint;
+                 private Transform repairPoint;
+                 private Transform startPoint;
+                 private Transform gasPoint;
          
                  // Use this for initialization
                  void Start ()
@@ -36,6 +40,14 @@ using UnityEngine;
 
          private void checkMapPoints ()
          {
+             // The stops are found in setMap, which leaves them unset while no level is chosen.
+             if (startPoint == null) {
+                 return;
+             }
+             startingPosition.SetActive (startPoint.gameObject.activeSelf);
+             gasStation.SetActive (gasPoint.gameObject.activeSelf);
+             repairShop.SetActive (repairPoint.gameObject.activeSelf);
+             sleepingPoint.SetActive (sleepPoint.gameObject.activeSelf);
          }
 
          private void setMap ()
@@ -57,10 +69,10 @@ using UnityEngine;
 
              // Each Find searches only the direct children of the level object, so a missing child
              // leaves its point null and the lines below throw.
-             Transform sleepPoint = lController.levels [currentLevel - 1].transform.Find ("Sleep");
-             Transform repairPoint = lController.levels [currentLevel - 1].transform.Find ("Repair");
-             Transform startPoint = lController.levels [currentLevel - 1].transform.Find ("StartingStop");
-             Transform gasPoint = lController.levels [currentLevel - 1].transform.Find ("GasStation");
+             sleepPoint = lController.levels [currentLevel - 1].transform.Find ("Sleep");
+             repairPoint = lController.levels [currentLevel - 1].transform.Find ("Repair");
+             startPoint = lController.levels [currentLevel - 1].transform.Find ("StartingStop");
+             gasPoint = lController.levels [currentLevel - 1].transform.Find ("GasStation");
              Transform endPoint = lController.levels [currentLevel - 1].transform.Find ("EndingStop");
              // A marker is shown only when the matching stop in the level is active in its own
              // right (activeSelf), whatever its parents' state.

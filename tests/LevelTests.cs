@@ -11,7 +11,12 @@ public class LevelTests
 	[Fact]
 	public void LevelStartSetsTimeLivesTextTruckAndControls()
 	{
-		Game.Level(3);
+		// Truck2 is the one that would be freed whichever truck was chosen.
+		do
+		{
+			Game.Level(3);
+		}
+		while (Game.Hud.Truck == Game.Hud.Truck2);
 		HudCameraScript hud = Game.Hud;
 		Assert.Equal(175f, hud.totalTime);
 		Assert.Equal(5, hud.lifes);
@@ -21,8 +26,10 @@ public class LevelTests
 		Assert.Equal("l3", Game.Sprite("levelStrip"));
 		Program.Wait(2.9f);
 		Assert.False(Game.Find("controls").activeSelf);
+		Assert.True(hud.Truck.GetComponent<Rigidbody>().isKinematic);
 		Program.Wait(0.2f);
 		Assert.True(Game.Find("controls").activeSelf);
+		Assert.False(hud.Truck.GetComponent<Rigidbody>().isKinematic);
 	}
 
 	[Fact]
@@ -67,10 +74,17 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void PauseResumeAndLightButtons()
+	public void PauseMenuAndLightButtons()
 	{
 		Game.Level(1);
 		Program.Wait(HudBack);
+		GameObject lights = Game.Find(Game.Hud.Truck.name.Replace("Truck", "TruckLights"));
+		Game.Run("click lightButton");
+		Assert.Equal("HeadlightOff", Game.Sprite("lightButton"));
+		Assert.False(lights.activeSelf);
+		Game.Run("click lightButton");
+		Assert.Equal("HeadlightOn", Game.Sprite("lightButton"));
+		Assert.True(lights.activeSelf);
 		Game.Run("click pauseButton");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Game.Find("pauseMenu").activeSelf);
@@ -79,11 +93,14 @@ public class LevelTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Game.Find("pauseMenu").activeSelf);
 		Assert.True(Game.Find("hudObj").activeSelf);
-		Game.Run("click lightButton");
-		Assert.Equal("HeadlightOff", Game.Sprite("lightButton"));
-		Assert.False(Game.Find("SelectedTruckLights").activeSelf);
-		Game.Run("click lightButton");
-		Assert.Equal("HeadlightOn", Game.Sprite("lightButton"));
+		Game.Run("click pauseButton", "click pauseRestartButton");
+		Assert.Equal("Level_1", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Game.Find("pauseMenu").activeSelf);
+		Program.Wait(HudBack);
+		Game.Run("click pauseButton", "click pauseMainMenuButton", "wait 0.1");
+		Assert.Equal("Main Menu", Application.loadedLevelName);
+		Assert.Equal(0.2f, Time.timeScale);
 	}
 
 	[Fact]
@@ -104,9 +121,11 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void StopFillsTheProgressBarThenTheNextStopShows()
+	public void OnlyTheCurrentStopFillsTheProgressBarThenTheNextStopAndItsTextShow()
 	{
 		Game.Level(1);
+		Game.Drive("Cargo");
+		Assert.False(Game.Find("progressBar").activeSelf);
 		Game.Drive("Level1/StartingStop");
 		Assert.True(Game.Find("progressBar").activeSelf);
 		Program.Wait(2.1f);
@@ -116,21 +135,31 @@ public class LevelTests
 		Assert.False(Game.Find("Level1/GasStation").activeSelf);
 		Program.Wait(3.1f);
 		Assert.True(Game.Find("Level1/GasStation").activeSelf);
+		Assert.Equal("Drive to Fuel Depot to Get Fuel", Game.Text("objectiveDialog/objectiveDialogText"));
+		Program.Wait(2f);
+		Assert.Equal("Current Objective Achieved", Game.Text("objectiveDialog/objectiveDialogText"));
 	}
 
 	[Fact]
-	public void EndStopCompletesTheLevelWithTheEarningsOfItsTimeBand()
+	public void OnlyTheCurrentEndStopCompletesTheLevelWithTheEarningsOfItsTimeBand()
 	{
-		Game.Level(1);
-		Program.Wait(HudBack);
+		Game.Level(4);
+		Game.Drive("Objectives4/EndingStop");
+		Program.Wait(4f);
+		Assert.Equal("Level_1", Application.loadedLevelName);
+		LevelController levels = Game.Get<LevelController>("LevelController");
+		for (int i = 0; i < 4; i++)
+		{
+			levels.enableNextObjective();
+		}
 		HudCameraScript hud = Game.Hud;
 		hud.mytime = hud.totalTime * 0.65f;
-		Game.Drive("Objectives1/EndingStop");
+		Game.Drive("Level4/EndingStop");
 		Program.Wait(2.1f);
 		Assert.Equal("Game Over", Application.loadedLevelName);
 		Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
 		Assert.Equal(150, PlayerPrefs.GetInt("Earning"));
-		Assert.InRange(hud.lapsetime, 55f, 56f);
+		Assert.InRange(hud.lapsetime, 66f, 67f);
 		Assert.Equal((int)hud.lapsetime, PlayerPrefs.GetInt("Time"));
 	}
 
@@ -147,6 +176,10 @@ public class LevelTests
 		Program.Wait(1 / 60f);
 		Assert.Equal(2, objectives.count);
 		Assert.True(objectives.isTargetAchieved);
+		// The strip hides the HUD for 2 s, then the delay timer runs.
+		Program.Wait(3.5f);
+		Assert.Equal("Game Over", Application.loadedLevelName);
+		Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
 	}
 
 	[Fact]
@@ -232,7 +265,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void WaypointsShowOneAtATimeAndTextsFollowTheLevel()
+	public void WaypointsShowOneAtATime()
 	{
 		Game.Level(1);
 		LevelController levels = Game.Get<LevelController>("LevelController");
@@ -247,13 +280,6 @@ public class LevelTests
 			levels.enableNextObjective();
 		}
 		Assert.Equal(4, levels.waypointIndex);
-
-		Game.Level(3);
-		levels = Game.Get<LevelController>("LevelController");
-		levels.initTexts();
-		Assert.Equal("Repair Your Truck From Repair Shop", levels.getNextText());
-		Assert.Equal("Drive to Fuel Station to Deliver Fuel", levels.getNextText());
-		Assert.Equal("", levels.getNextText());
 	}
 
 	[Fact]
@@ -266,6 +292,10 @@ public class LevelTests
 		Assert.Equal(new Vector3(stop.x, 30, stop.z), marker.transform.position);
 		Assert.False(Game.Find("gasStation").activeSelf);
 		Assert.False(Game.Find("endingPosition").activeSelf);
+		Game.Drive("Level1/StartingStop");
+		Program.Wait(5.2f);
+		Assert.False(marker.activeSelf);
+		Assert.True(Game.Find("gasStation").activeSelf);
 		HudCameraScript hud = Game.Hud;
 		hud.startPosition = hud.gasStation = hud.repairShop = true;
 		Program.Wait(0.1f);
