@@ -88,7 +88,6 @@ public class GameOverScript : MonoBehaviour
 			mAudioSource2.clip = levelCompleteClip;
 			mAudioSource2.Play();
 			//Rate us
-			PlayerPrefs.SetInt("RateUs",0);
 			Debug.Log("RateUs"+PlayerPrefs.GetInt("RateUs"));
 			if(PlayerPrefs.GetInt("RateUs")==0){
 				GameConstants.firstRateUs++;

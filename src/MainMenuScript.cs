@@ -134,6 +134,7 @@ public class MainMenuScript : MonoBehaviour
     public void SendFeedbackMail()
     {
         audioSource.PlayOneShot(clip);
+        AGameUtils.SendFeedbackMail();
     }
 
 

@@ -20,6 +20,7 @@ public class cartonCollision : MonoBehaviour {
 	
 	void callGameOverOnFalling()
 	{
+		PlayerPrefs.SetInt ("Earning", 0);
 		PlayerPrefs.SetString ("GameOver", "Crash");
 		Application.LoadLevel ("Game Over");
 	}

@@ -241,14 +241,16 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void CartonOnTheStreetEndsTheLevelAfterItsFall()
+	public void CartonOnTheStreetEndsTheLevelAfterItsFallWithNoEarning()
 	{
 		Game.Level(1);
-		Game.Run("move Carton Street", "wait 1.4");
+		Game.Run("pref Earning 200", "pref TotalEarning 1000", "move Carton Street", "wait 1.4");
 		Assert.Equal("Level_1", Application.loadedLevelName);
 		Program.Wait(0.2f);
 		Assert.Equal("Game Over", Application.loadedLevelName);
 		Assert.Equal("Crash", PlayerPrefs.GetString("GameOver"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Earning"));
+		Assert.Equal(1000, PlayerPrefs.GetInt("TotalEarning"));
 	}
 
 	[Fact]

@@ -1,10 +1,12 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
 	[Fact]
-	public void MainMenuExitDialogPlayAndRemoveAds()
+	public void MainMenuExitDialogFeedbackPlayAndRemoveAds()
 	{
 		Game.Reset();
 		Game.Load("Main Menu");
@@ -17,6 +19,10 @@ public class MenuTests
 		Assert.False(Game.Find("exitDialog").activeSelf);
 		Assert.True(Game.Find("Canvas").transform.GetChild(1).gameObject.activeSelf);
 		Assert.True(Game.Get<BoxCollider>("feedbackButton").enabled);
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		Game.Run("click feedbackButton");
+		Assert.Contains("OpenURL mailto:", output.ToString());
 		Game.Run("click playButton");
 		Assert.Equal("Level Selection", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
@@ -75,18 +81,23 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void RateUsDialogSlidesInOnTheThirdCompletionOnly()
+	public void RateUsDialogSlidesInOnOddCompletionsFromTheThirdUntilYes()
 	{
 		Game.Reset();
-		for (int completion = 1; completion <= 4; completion++)
+		for (int completion = 1; completion <= 7; completion++)
 		{
 			GameOver("LevelComplete", 1);
 			Program.Wait(1.1f);
-			Assert.Equal(completion == 3 ? 0f : -5f, Game.Find("dialog").transform.position.y, 3);
+			bool shown = completion == 3 || completion == 5;
+			Assert.Equal(shown ? 0f : -5f, Game.Find("dialog").transform.position.y, 3);
 			if (completion == 3)
 			{
 				Game.Run("click dialogNoButton", "wait 1.1");
 				Assert.Equal(-5f, Game.Find("dialog").transform.position.y, 3);
+			}
+			if (completion == 5)
+			{
+				Game.Run("click dialogYesButton");
 			}
 		}
 	}
