@@ -116,7 +116,8 @@ public static class Scenes
 		menu.removeAds = DialogButton("removeAds", 6, 0);
 		menu.restore = DialogButton("restore", 8, 0);
 		menu.newremoveads = DialogButton("newremoveads", 10, 0);
-		menu.newremoveads.AddComponent<RemoveAdsInapp>();
+		RemoveAdsInapp store = menu.newremoveads.AddComponent<RemoveAdsInapp>();
+		menu.newremoveads.GetComponent<DialogButton>().TouchDown_Click_Event += sender => store.BuyProduct("remove_ads");
 		menu.exitDialog = Make("exitDialog", 0, -3);
 		menu.exitDialogYesButton = DialogButton("exitDialogYesButton", -1, -3, menu.exitDialog);
 		menu.exitDialogNoButton = DialogButton("exitDialogNoButton", 1, -3, menu.exitDialog);
@@ -228,16 +229,22 @@ public static class Scenes
 		LevelController levels = Make("LevelController").AddComponent<LevelController>();
 		levels.hudCamera = hudCamera;
 		levels.loadingLevels = new bool[15];
-		string[] stops = { "StartPosition", "StartingStop", "GasStation", "Repair", "Sleep", "EndingStop" };
-		string[] stopTags = { "startPosition", "startPosition", "gasStation", "repairShop", "sleepingPosition", "endPosition" };
+		string[] stops = { "StartingStop", "GasStation", "Repair", "Sleep", "EndingStop" };
+		string[] stopTags = { "startPosition", "gasStation", "repairShop", "sleepingPosition", "endPosition" };
 		for (int level = 1; level <= 15; level++)
 		{
 			GameObject parent = Make("Level" + level, 0, 0, 0, levels.gameObject);
+			// A plain position, which LevelController skips.
+			Make("StartPosition", 0, 1, 100, parent);
 			for (int i = 0; i < stops.Length; i++)
 			{
-				Box(stops[i], stopTags[i], true, i * 20, 1, 100, parent);
+				Box(stops[i], stopTags[i], true, (i + 1) * 20, 1, 100, parent);
 			}
 		}
+		// The stop variants: the truck's start animation, and the two unloading ends.
+		levels.transform.Find("Level13").Find("StartingStop").gameObject.tag = "startPosition1";
+		levels.transform.Find("Level14").Find("EndingStop").gameObject.tag = "endPosition1";
+		levels.transform.Find("Level15").Find("EndingStop").gameObject.tag = "endPosition2";
 		MapScript map = Make("Map").AddComponent<MapScript>();
 		map.level = levels.gameObject;
 		map.startingPosition = Make("startingPosition", 0, 30, 0, map.gameObject);
@@ -296,6 +303,10 @@ public static class Scenes
 		traffic.AddComponent<NavMashTarget>().Goal = goals;
 		traffic.AddComponent<Rigidbody>().isKinematic = true;
 		Animated(Make("Wheel", 200, 1, 0, traffic), "Spin");
+		GameObject traffic2 = Box("TrafficCar2", "Traffic", false, 300, 1, 0);
+		traffic2.AddComponent<NavMeshAgent>();
+		traffic2.AddComponent<NavMashTarget>().Goal = goals;
+		traffic2.AddComponent<Rigidbody>().isKinematic = true;
 		GameObject van = Make("Van", 220, 1, 20);
 		van.AddComponent<NavMeshAgent>();
 		van.AddComponent<targetOnly>().target = goals[0];

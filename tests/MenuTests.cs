@@ -38,7 +38,10 @@ public class MenuTests
 	{
 		Game.Reset();
 		Game.Load("Main Menu");
-		Game.Run("send newremoveads BuyProduct remove_ads", "wait 0.1");
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		Game.Run("click newremoveads", "wait 0.1");
+		Assert.Contains("Store: remove_ads not purchased", output.ToString());
 		Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
 		Assert.True(Game.Find("removeAds").activeSelf);
 		Game.Get<MainMenuScript>("MainMenu").StoreSuccessfullEventListener("remove_ads");
