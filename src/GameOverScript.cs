@@ -64,7 +64,7 @@ public class GameOverScript : MonoBehaviour
 			// Restart takes the hidden Next button's slot.
 			restartButton.transform.position=nextButton.transform.position;
 			LevelCompleteObject.SetActive(false);
-			GameAnalytics.NewProgressionEvent( GAProgressionStatus.Complete, PlayerPrefs.GetInt("Level").ToString());
+			GameAnalytics.NewProgressionEvent( GAProgressionStatus.Fail, PlayerPrefs.GetInt("Level").ToString());
 			
 		}
 		if(PlayerPrefs.GetString("GameOver")=="Crash"){
@@ -75,7 +75,7 @@ public class GameOverScript : MonoBehaviour
 			nextButton.SetActive(false);
 			LevelCompleteObject.SetActive(false);
 			crash.SetActive(true);
-			GameAnalytics.NewProgressionEvent( GAProgressionStatus.Complete, PlayerPrefs.GetInt("Level").ToString());
+			GameAnalytics.NewProgressionEvent( GAProgressionStatus.Fail, PlayerPrefs.GetInt("Level").ToString());
 		}
 		if(PlayerPrefs.GetString("GameOver")=="LevelComplete"){
 			ConsoliAds.Instance.ShowInterstitial(3);

@@ -33,7 +33,7 @@ public class JoyStickCharacter : MonoBehaviour
 	}
 	public void JumbButton_OnClick(GameObject sender)
 	{
-		if (this.moveJoystick.joystickEnabled)
+		if (this.moveJoystick.joystickEnabled && this.character.isGrounded)
 		{
 			moveDirection.y = jumpSpeed;
 			CharacterToMove.GetComponent<Rigidbody>().AddForce(Vector3.up * 5000f);
@@ -42,9 +42,9 @@ public class JoyStickCharacter : MonoBehaviour
 	private void Update()
 	{
 		Vector2 vector = new Vector2(Mathf.Abs(this.moveJoystick.GetPosition().x), Mathf.Abs(this.moveJoystick.GetPosition().y));
-		// The larger joystick axis sets the speed, e.g. speed 5 and position (0.3, -0.8) give 4,
-		// applied backward because y is negative.
-		this.finalSpeed = this.speed * ((vector.x <= vector.y) ? vector.y : vector.x);
+		// The vertical joystick axis sets the speed, e.g. speed 5 and position (0.3, -0.8) give 4,
+		// applied backward because y is negative; the horizontal axis only turns.
+		this.finalSpeed = this.speed * vector.y;
 		Vector3 p = this.transform.TransformDirection(Vector3.forward);
 		if (this.moveJoystick.GetPosition().y < 0f)
 		{
@@ -71,7 +71,11 @@ public class JoyStickCharacter : MonoBehaviour
 			base.transform.Rotate(0f, this.moveJoystick.GetPosition().x, 0f);
 		}
 		// Gravity of 13 per second squared pulls the jump value down; with jumpSpeed 1 it turns
-		// negative after about 0.077 seconds.
+		// negative after about 0.077 seconds. On the ground the fall starts again from rest.
+		if (this.character.isGrounded && this.moveDirection.y < 0f)
+		{
+			this.moveDirection.y = 0f;
+		}
 		this.moveDirection.y = this.moveDirection.y - 13f * Time.deltaTime;
 		this.character.Move(this.moveDirection * Time.deltaTime);
 		// Between 0 and 0.2 neither animation is changed; Standby plays only at exactly zero.
@@ -92,8 +96,8 @@ public class JoyStickCharacter : MonoBehaviour
 	private RaycastHit hit;
 	public bool CheckRaycasting()
 	{
-		// The ray starts 5 units along world -x and 2 up, and reaches 6 units forward.
-		Vector3 origin = new Vector3(transform.position.x-5, transform.position.y+2, transform.position.z);
+		// The ray starts 2 units up, and reaches 6 units forward.
+		Vector3 origin = new Vector3(transform.position.x, transform.position.y+2, transform.position.z);
 		Debug.DrawRay(origin, transform.forward * 6, Color.red);
 		 
 		if (Physics.Raycast(origin, transform.TransformDirection(Vector3.forward), out hit, 6f))

@@ -67,11 +67,11 @@ public class NavMashTarget : MonoBehaviour
             {
                 agent.Resume();
 
-            }
-            wheelsanimation = this.transform.gameObject.GetComponentsInChildren<Animation>();
-            foreach (Animation myanim in wheelsanimation)
-            {
-                myanim.transform.GetComponent<Animation>().enabled = true;
+                wheelsanimation = this.transform.gameObject.GetComponentsInChildren<Animation>();
+                foreach (Animation myanim in wheelsanimation)
+                {
+                    myanim.transform.GetComponent<Animation>().enabled = true;
+                }
             }
         
     }

@@ -35,7 +35,7 @@ public class TruckFlipDetection : MonoBehaviour
                     
                     // Sets the rotation from raw components rather than through a Quaternion
                     // constructor helper.
-                    transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+                    transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 1.0f);
                     // Lifted 10 units so the righted truck drops clear of the ground it was lying
                     // on.
                     transform.position = new Vector3(transform.position.x, transform.position.y + 10, transform.position.z);

@@ -37,7 +37,8 @@ namespace GameAnalyticsSDK
 	public enum GAProgressionStatus
 	{
 		Start,
-		Complete
+		Complete,
+		Fail
 	}
 
 	public static class GameAnalytics

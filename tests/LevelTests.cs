@@ -263,7 +263,7 @@ public class LevelTests
 		Assert.Equal(-1f, truck.TransformDirection(Vector3.up).y, 3);
 		Program.Wait(0.2f);
 		Assert.Equal(11f, truck.position.y, 3);
-		Assert.Equal(new Quaternion(0, 0, 0, 0), truck.rotation);
+		Assert.Equal(Quaternion.identity, truck.rotation);
 	}
 
 	[Fact]
@@ -345,8 +345,20 @@ public class LevelTests
 		Assert.True(model.IsPlaying("Run"));
 		Game.Run("release");
 		Assert.True(model.IsPlaying("Standby"));
+		Vector3 standing = boy.position;
+		Game.Run("press Joystick", "drag 1 0", "wait 0.5", "release");
+		Assert.Equal(standing, boy.position);
+		Assert.NotEqual(Quaternion.identity, boy.rotation);
 		Game.Run("click JumpButton");
 		Assert.True(boy.position.y > 0f);
+		// Presses in the air add nothing: one jump peaks below 1 / (2 x 13).
+		Game.Run("click JumpButton", "click JumpButton");
+		Assert.True(boy.position.y < 0.038f);
+		// After standing a while, a fall starts from rest.
+		Program.Wait(2f);
+		boy.position = boy.position + Vector3.up * 10;
+		Program.Wait(1 / 60f);
+		Assert.True(boy.position.y > 9.9f);
 	}
 
 	[Fact]

@@ -101,6 +101,9 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
+		/// <summary>Whether the last Move landed on a box below.</summary>
+		public bool isGrounded { get; private set; }
+
 		public void SimpleMove(Vector3 speed)
 		{
 			transform.position = transform.position + new Vector3(speed.x, 0, speed.z) * Time.deltaTime;
@@ -113,12 +116,14 @@ namespace UnityEngine
 		{
 			Vector3 from = transform.position;
 			Vector3 to = from + motion;
+			isGrounded = false;
 			foreach (BoxCollider box in Physics.ActiveBoxes())
 			{
 				Vector3 min = box.Min, max = box.Max;
 				if (!box.isTrigger && box.gameObject != gameObject && min.x <= to.x && to.x <= max.x && min.z <= to.z && to.z <= max.z && from.y >= max.y && to.y < max.y)
 				{
 					to.y = max.y;
+					isGrounded = true;
 				}
 			}
 			transform.position = to;
