@@ -19,13 +19,13 @@ public class TruckFlipDetection : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 tempPos = transform.TransformDirection(Vector3.up);
+        Vector3 upDirection = transform.TransformDirection(Vector3.up);
         // Reset happens only once the timer fires, giving the truck two seconds to recover on its
         // own.
         if(startTimer.Toggle())
         {
             
-            if (Physics.Raycast(transform.position, tempPos, out hit, 5))
+            if (Physics.Raycast(transform.position, upDirection, out hit, 5))
             {
                 Debug.DrawLine(transform.position, hit.point, Color.red);
                 Debug.Log("Flip RayCast hit " + hit.collider.gameObject.name);
@@ -33,9 +33,7 @@ public class TruckFlipDetection : MonoBehaviour
                 {
                     startTimer.Stop();
                     
-                    // Sets the rotation from raw components rather than through a Quaternion
-                    // constructor helper.
-                    transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 1.0f);
+                    transform.rotation = Quaternion.identity;
                     // Lifted 10 units so the righted truck drops clear of the ground it was lying
                     // on.
                     transform.position = new Vector3(transform.position.x, transform.position.y + 10, transform.position.z);
@@ -44,7 +42,7 @@ public class TruckFlipDetection : MonoBehaviour
         }
          // A ground hit above the roof means the truck is flipped; this (re)starts the timer each
          // such frame.
-         if (Physics.Raycast(transform.position, tempPos, out hit, 5))
+         if (Physics.Raycast(transform.position, upDirection, out hit, 5))
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
             Debug.Log("Flip RayCast hit " + hit.collider.gameObject.name);
