@@ -187,8 +187,8 @@ public class HudCameraScript : MonoBehaviour {
 		vControl = Truck.transform.GetComponent<VehicleControl>() ;
 		
 		//---------Audio Source Creattion----//
-		 mAudioSource2=Truck.AddComponent<AudioSource>() as AudioSource;
-		 mAudioSource=Truck.AddComponent<AudioSource>() as AudioSource;
+		 mAudioSource2=Truck.AddComponent<AudioSource>();
+		 mAudioSource=Truck.AddComponent<AudioSource>();
 		//---------Audio Source Creattion----//
 		
         levelStrip.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load ("2D/LevelSelection/Levels Text/l"+PlayerPrefs.GetInt("Level"), typeof(Sprite));

@@ -29,7 +29,7 @@ public class JoyStickCharacter : MonoBehaviour
 		this.moveJoystick = this.moveJoystickObject.GetComponent<JoyStick>();
 		this.character = base.GetComponent<CharacterController>();
 		this.jumpButton = GameObject.Find("JumpButton").GetComponent<DialogButton>();
-		this.jumpButton.TouchDown_Click_Event += new System.Action<GameObject>(this.JumbButton_OnClick);
+		this.jumpButton.TouchDown_Click_Event += this.JumbButton_OnClick;
 	}
 	public void JumbButton_OnClick(GameObject sender)
 	{

@@ -39,13 +39,13 @@ public class MainMenuScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        playButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(PlayButton_OnClickListener);
-        feedbackButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(FeedbackButton_OnClickListener);
-        moreappsButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(MoreButton_OnClickListener);
-        removeAds.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(removeAds_OnClickListener);
-        restore.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(restore_OnClickListener);
-        exitDialogYesButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Exit_YesButton_OnClickListener);
-        exitDialogNoButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(Exit_NoButton_OnClickListener);
+        playButton.GetComponent<DialogButton>().TouchDown_Click_Event += PlayButton_OnClickListener;
+        feedbackButton.GetComponent<DialogButton>().TouchDown_Click_Event += FeedbackButton_OnClickListener;
+        moreappsButton.GetComponent<DialogButton>().TouchDown_Click_Event += MoreButton_OnClickListener;
+        removeAds.GetComponent<DialogButton>().TouchDown_Click_Event += removeAds_OnClickListener;
+        restore.GetComponent<DialogButton>().TouchDown_Click_Event += restore_OnClickListener;
+        exitDialogYesButton.GetComponent<DialogButton>().TouchDown_Click_Event += Exit_YesButton_OnClickListener;
+        exitDialogNoButton.GetComponent<DialogButton>().TouchDown_Click_Event += Exit_NoButton_OnClickListener;
 
         exitDialog.SetActive(false);
 

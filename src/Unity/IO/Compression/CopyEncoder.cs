@@ -29,7 +29,7 @@ namespace Unity.IO.Compression {
                 output.WriteBits(3, 1u);
             }
             else {
-                output.WriteBits(3, (uint)(0));
+                output.WriteBits(3, 0u);
             }
 
             // Stored data must start on a byte boundary.
