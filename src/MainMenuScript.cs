@@ -58,7 +58,7 @@ public class MainMenuScript : MonoBehaviour
     void Update()
     {
         // Polled every frame, so a change to "RemoveAds" hides both buttons without a reload.
-        if (PlayerPrefs.GetInt("RemoveAds") != 0)
+        if (PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag) != 0)
         {
             removeAds.SetActive(false);
             newremoveads.SetActive(false);
