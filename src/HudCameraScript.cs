@@ -68,7 +68,7 @@ public class HudCameraScript : MonoBehaviour {
 	public int lifes ;
 	public float direction = 1f;
 	public static bool isuserstart ;
-	int isListOn;
+	int isLightOff;
 	
 	
 	public bool gameOver = false;
@@ -694,16 +694,16 @@ public class HudCameraScript : MonoBehaviour {
 		
 		playLightSound();
 		
-			// isListOn starts at 0, so the first press takes the else branch and switches the
+			// isLightOff starts at 0, so the first press takes the else branch and switches the
 			// lights off. After that each press alternates.
-			if (isListOn==1) {
+			if (isLightOff==1) {
 				lightButton.GetComponent<SpriteRenderer>().sprite =  (Sprite) Resources.Load ("2D/GamePlay/HeadlightOn", typeof(Sprite));
 				SelectedTruckLights.SetActive(true);
-				isListOn=0;
+				isLightOff=0;
 			} else {
 				lightButton.GetComponent<SpriteRenderer>().sprite =  (Sprite) Resources.Load ("2D/GamePlay/HeadlightOff", typeof(Sprite));
 				SelectedTruckLights.SetActive(false);
-				isListOn=1;
+				isLightOff=1;
 			}
 	}
 	

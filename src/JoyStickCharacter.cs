@@ -41,18 +41,18 @@ public class JoyStickCharacter : MonoBehaviour
 	}
 	private void Update()
 	{
-		Vector2 vector = new Vector2(Mathf.Abs(this.moveJoystick.GetPosition().x), Mathf.Abs(this.moveJoystick.GetPosition().y));
+		Vector2 absolutePosition = new Vector2(Mathf.Abs(this.moveJoystick.GetPosition().x), Mathf.Abs(this.moveJoystick.GetPosition().y));
 		// The vertical joystick axis sets the speed, e.g. speed 5 and position (0.3, -0.8) give 4,
 		// applied backward because y is negative; the horizontal axis only turns.
-		this.finalSpeed = this.speed * vector.y;
-		Vector3 p = this.transform.TransformDirection(Vector3.forward);
+		this.finalSpeed = this.speed * absolutePosition.y;
+		Vector3 forward = this.transform.TransformDirection(Vector3.forward);
 		if (this.moveJoystick.GetPosition().y < 0f)
 		{
-			this.character.SimpleMove(p * -this.finalSpeed);
+			this.character.SimpleMove(forward * -this.finalSpeed);
 		}
 		else
 		{
-			this.character.SimpleMove(p * this.finalSpeed);
+			this.character.SimpleMove(forward * this.finalSpeed);
 			this.is180 = false;
 			this.isFirstTime180 = false;
 		}
