@@ -31,16 +31,15 @@ public class TargetObjectives : MonoBehaviour
         Debug.Log("Current Level " + currentLevel);
         if(currentLevel > 0 && currentLevel <= transform.childCount)
         {
-            GameObject obj = null;
             // Child N-1 of this object holds the objectives for level N, in the order they are
             // shown.
-            obj = transform.GetChild(currentLevel - 1).gameObject;
-            obj.SetActive(true);
-            childrenCount = obj.transform.childCount;
+            GameObject levelObjectives = transform.GetChild(currentLevel - 1).gameObject;
+            levelObjectives.SetActive(true);
+            childrenCount = levelObjectives.transform.childCount;
             children = new GameObject[childrenCount];
             for(int i = 0;i < childrenCount; i++)
             {
-                children[i] = obj.transform.GetChild(i).gameObject;
+                children[i] = levelObjectives.transform.GetChild(i).gameObject;
             }
         }
         

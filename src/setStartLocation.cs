@@ -9,10 +9,10 @@ public class setStartLocation : MonoBehaviour
     {
         // The child index is the stored level value without -1, unlike LevelController. Position
         // and rotation are both copied from this one transform.
-        targetObject = GameObject.Find("Cube").transform.GetChild(PlayerPrefs.GetInt("Level")).gameObject.transform;
+        targetObject = GameObject.Find("Cube").transform.GetChild(PlayerPrefs.GetInt("Level"));
         
         Debug.Log(" target Object "+targetObject);
-        targetRotation = GameObject.Find("Cube").transform.GetChild(PlayerPrefs.GetInt("Level")).gameObject.transform;
+        targetRotation = GameObject.Find("Cube").transform.GetChild(PlayerPrefs.GetInt("Level"));
 
         setPosition();
     }
